@@ -1,0 +1,9 @@
+/// <summary>
+/// Options for how much location data goes with ad requests.
+/// </summary>
+public enum  MoPubLocationAwareness
+{
+    TRUNCATED,
+    DISABLED,
+    NORMAL
+}
