@@ -160,6 +160,7 @@ public class CGame : MonoBehaviour
 
                     FireArray.Array[n].PosY = Wolf.PosY + 16.0f;
                     FireArray.Array[n].Index = 0;
+                    FireArray.Array[n].Hit = false;
                     Wolf.Index = 1;
                     Wolf.Fire = 5;
                     SoundManager.Play(SoundManager.SoundFire);
