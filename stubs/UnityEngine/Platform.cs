@@ -100,7 +100,9 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         private const string Path = "PlayerPrefs.txt";
-        private static Dictionary<string, int> Values { get; } = File.Exists(Path) ? File.ReadAllLines(Path).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new Dictionary<string, int>();
+        private static Dictionary<string, int> Values { get; } = File.Exists(Path)
+            ? File.ReadAllLines(Path).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1]))
+            : new Dictionary<string, int>();
 
         public static int GetInt(string key, int defaultValue)
         {
