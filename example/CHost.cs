@@ -54,7 +54,6 @@ public static class CHost
     {
         string[] words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         int count = 1;
-        float tilt = 0.0f;
 
         if(words.Length == 0 || (words.Length > 1 && !int.TryParse(words[words.Length - 1], out count)))
         {
@@ -74,7 +73,7 @@ public static class CHost
                 Frames(count);
                 return true;
             case "tilt3":
-                if(!float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out tilt))
+                if(!float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float tilt))
                 {
                     return false;
                 }
