@@ -79,14 +79,19 @@ namespace UnityEngine
         {
             get
             {
-                Vector3 p = parent == null ? new Vector3() : parent.position;
+                Vector3 p = Origin;
                 return new Vector3(p.x + localPosition.x, p.y + localPosition.y, p.z + localPosition.z);
             }
             set
             {
-                Vector3 p = parent == null ? new Vector3() : parent.position;
+                Vector3 p = Origin;
                 localPosition = new Vector3(value.x - p.x, value.y - p.y, value.z - p.z);
             }
+        }
+
+        private Vector3 Origin
+        {
+            get { return parent == null ? new Vector3() : parent.position; }
         }
     }
 
