@@ -80,8 +80,8 @@ public class CScore : MonoBehaviour
             }
             else
             {
-                // Hides slot k for each leading zero; packing means those are the trailing slots.
-                Array[k].Flag = false;
+                // Hides one trailing slot for each leading zero, since shown digits are packed left.
+                Array[NUMBER_DIGITS - 1 - k].Flag = false;
             }
 
             n = n / 10;
