@@ -113,7 +113,7 @@ public class CFireArray : MonoBehaviour
 
                 // If all 100 explosions are busy, the hit still counts but no explosion or sound
                 // plays.
-                for(int i = 99; i >= 0; i--)
+                for(int i = CExplodeArray.NUMBER_EXPLODE - 1; i >= 0; i--)
                 {
                     if(!ExplodeArray.Array[i].Flag)
                     {

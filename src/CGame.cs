@@ -136,7 +136,7 @@ public class CGame : MonoBehaviour
                 int n;
 
                 // Looks for a free shot from the top slot down; n stays -1 if all 25 are in use.
-                for(n = 25 - 1; n >= 0; n--)
+                for(n = CFireArray.NUMBER_FIRE - 1; n >= 0; n--)
                 {
                     if(!FireArray.Array[n].Flag)
                     {
@@ -197,7 +197,7 @@ public class CGame : MonoBehaviour
 
         int k;
 
-        for(k = 25 - 1; k >= 0; k--)
+        for(k = CIceArray.NUMBER_ICE - 1; k >= 0; k--)
         {
             // Hit counts down frames of invulnerability after a hit, so overlapping blocks cost
             // only one life.
@@ -243,7 +243,7 @@ public class CGame : MonoBehaviour
             }
         }
 
-        for(k = 25 - 1; k >= 0; k--)
+        for(k = CFruitArray.NUMBER_FRUIT - 1; k >= 0; k--)
         {
             if(FruitArray.Array[k].Flag && !FruitArray.Array[k].Linked)
             {
@@ -279,13 +279,13 @@ public class CGame : MonoBehaviour
                 {
                     SoundManager.Play(SoundManager.SoundStar);
 
-                    for(int n = 25 - 1; n >= 0; n--)
+                    for(int n = CIceArray.NUMBER_ICE - 1; n >= 0; n--)
                     {
                         if(IceArray.Array[n].Flag)
                         {
                             IceArray.Array[n].Flag = false;
 
-                            for(int m = 100 - 1; m >= 0; m--)
+                            for(int m = CExplodeArray.NUMBER_EXPLODE - 1; m >= 0; m--)
                             {
                                 if(!ExplodeArray.Array[m].Flag)
                                 {
