@@ -51,65 +51,63 @@ public class CFireArray : MonoBehaviour
         }
 
         // Collects live indices first so the pair loop below skips empty slots.
-        int[] Fire = new int[NUMBER_FIRE];
-        int s1 = 0;
+        int[] LiveFire = new int[NUMBER_FIRE];
+        int nLiveFire = 0;
 
         for(int n = NUMBER_FIRE - 1; n >= 0; n--)
         {
             if(Array[n].Flag)
             {
-                Fire[s1++] = n;
+                LiveFire[nLiveFire++] = n;
             }
         }
 
-        int[] Ice = new int[NUMBER_FIRE];
-        int s2 = 0;
+        int[] LiveIce = new int[CIceArray.NUMBER_ICE];
+        int nLiveIce = 0;
 
-        // Uses NUMBER_FIRE as the ice count; this only works while it equals CIceArray.NUMBER_ICE,
-        // both 25.
-        for(int n = NUMBER_FIRE - 1; n >= 0; n--)
+        for(int n = CIceArray.NUMBER_ICE - 1; n >= 0; n--)
         {
             if(IceArray.Array[n].Flag)
             {
-                Ice[s2++] = n;
+                LiveIce[nLiveIce++] = n;
             }
         }
 
-        for(int n = s1 - 1; n >= 0; n--)
+        for(int n = nLiveFire - 1; n >= 0; n--)
         {
-            for(int m = s2 - 1; m >= 0; m--)
+            for(int m = nLiveIce - 1; m >= 0; m--)
             {
                 // Rejects the pair unless the 48 by 96 ice box overlaps the 16 by 32 shot box on
                 // both axes.
-                if(IceArray.Array[Ice[m]].PosX + 48.0f < Array[Fire[n]].PosX)
+                if(IceArray.Array[LiveIce[m]].PosX + 48.0f < Array[LiveFire[n]].PosX)
                 {
                     continue;
                 }
 
-                if(IceArray.Array[Ice[m]].PosX > Array[Fire[n]].PosX + 16.0f)
+                if(IceArray.Array[LiveIce[m]].PosX > Array[LiveFire[n]].PosX + 16.0f)
                 {
                     continue;
                 }
 
-                if(IceArray.Array[Ice[m]].PosY + 96.0f < Array[Fire[n]].PosY)
+                if(IceArray.Array[LiveIce[m]].PosY + 96.0f < Array[LiveFire[n]].PosY)
                 {
                     continue;
                 }
 
-                if(IceArray.Array[Ice[m]].PosY > Array[Fire[n]].PosY + 32.0f)
+                if(IceArray.Array[LiveIce[m]].PosY > Array[LiveFire[n]].PosY + 32.0f)
                 {
                     continue;
                 }
 
-                IceArray.Array[Ice[m]].Flag = false;
-                Array[Fire[n]].Hit = true;
+                IceArray.Array[LiveIce[m]].Flag = false;
+                Array[LiveFire[n]].Hit = true;
                 // Fruit shares the ice index. Unlinking it starts a short upward hop, -24 px per
                 // frame, that gravity turns around, with 192 frames to collect it.
-                FruitArray.Array[Ice[m]].Flag = true;
-                FruitArray.Array[Ice[m]].Bounce = false;
-                FruitArray.Array[Ice[m]].Linked = false;
-                FruitArray.Array[Ice[m]].Speed = -24.0f;
-                FruitArray.Array[Ice[m]].Timer = 192;
+                FruitArray.Array[LiveIce[m]].Flag = true;
+                FruitArray.Array[LiveIce[m]].Bounce = false;
+                FruitArray.Array[LiveIce[m]].Linked = false;
+                FruitArray.Array[LiveIce[m]].Speed = -24.0f;
+                FruitArray.Array[LiveIce[m]].Timer = 192;
 
                 // If all 100 explosions are busy, the hit still counts but no explosion or sound
                 // plays.
@@ -118,8 +116,8 @@ public class CFireArray : MonoBehaviour
                     if(!ExplodeArray.Array[i].Flag)
                     {
                         ExplodeArray.Array[i].Flag = true;
-                        ExplodeArray.Array[i].PosX = IceArray.Array[Ice[m]].PosX - 40.0f;
-                        ExplodeArray.Array[i].PosY = IceArray.Array[Ice[m]].PosY - 16.0f;
+                        ExplodeArray.Array[i].PosX = IceArray.Array[LiveIce[m]].PosX - 40.0f;
+                        ExplodeArray.Array[i].PosY = IceArray.Array[LiveIce[m]].PosY - 16.0f;
                         ExplodeArray.Array[i].Index = 0;
                         SoundManager.Play(SoundManager.SoundExplode);
                         break;
